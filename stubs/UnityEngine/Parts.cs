@@ -1,0 +1,58 @@
+// Stand-in for the Unity engine's audio, animation, renderer and camera parts: they keep their
+// state and play or draw nothing. A renderer counts as seen while it is within the main camera's
+// far plane and fieldOfView degrees of its forward. Not Unity's code.
+namespace UnityEngine
+{
+	public class AudioClip : Object { }
+
+	public class AudioSource : Behaviour
+	{
+		public float volume = 1, pitch = 1;
+		public AudioClip clip, lastOneShot;
+		public bool isPlaying { get; private set; }
+		public void Play() => isPlaying = true;
+		public void PlayOneShot(AudioClip clip) => lastOneShot = clip;
+		public void PlayOneShot(AudioClip clip, float volumeScale) => lastOneShot = clip;
+	}
+
+	public class Animation : Behaviour
+	{
+		string playing;
+		public bool isPlaying => playing != null;
+		public bool IsPlaying(string name) => playing == name;
+		public bool Play() { playing = "default"; return true; }
+		public bool Play(string animation) { playing = animation; return true; }
+	}
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60, farClipPlane = 1000;
+
+		public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
+
+		internal bool Sees(Vector3 point)
+		{
+			Vector3 to = point - transform.position;
+			return to.magnitude <= farClipPlane && Vector3.Dot(to.normalized, transform.forward) >= System.Math.Cos(fieldOfView * Mathf.Deg2Rad);
+		}
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public bool isVisible { get; private set; }
+
+		internal static void CheckVisibility()
+		{
+			Camera camera = Camera.main;
+			foreach (GameObject go in Engine.objects.ToArray())
+			{
+				Renderer r = go.renderer;
+				if (r == null || !go.activeInHierarchy) continue;
+				bool seen = r.enabled && camera != null && camera.Sees(go.transform.position);
+				if (r.isVisible && !seen) { r.isVisible = false; go.SendMessage("OnBecameInvisible", SendMessageOptions.DontRequireReceiver); }
+				r.isVisible = seen;
+			}
+		}
+	}
+}
