@@ -111,6 +111,7 @@ public class GUIdataOnScreen : MonoBehaviour {
 	//  Global functions for GUI display			################################################################################
 	void ActivateGame () {
 		Time.timeScale = 1;
+		HoverAndJumpingBehaviour.activateGame = true;
 	}
 	// ######## on Screen GUI	 ################ on Screen GUI	####################### on Screen GUI	 ############# on Screen GUI	############################
 	void displayGui () {
