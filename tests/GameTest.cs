@@ -42,10 +42,16 @@ public abstract class GameTest : IDisposable
 		Program.Boot();
 	}
 
-	/// <summary>From the menu, the given track chosen in the given mode and loaded.</summary>
+	/// <summary>A new start with the given track chosen in the given mode and loaded.</summary>
 	protected void Race(int track, string mode = "RaceModeOn")
 	{
 		Start();
+		Load(track, mode);
+	}
+
+	/// <summary>From the menu, the given track chosen in the given mode and loaded.</summary>
+	protected static void Load(int track, string mode = "RaceModeOn")
+	{
 		Run("send GameState Track" + track, "send GameState " + mode, "press Go", "wait 0.2");
 	}
 }
