@@ -33,6 +33,7 @@ namespace UnityEngine
 		public static NetworkConnectionError Connect(HostData host)
 		{
 			isClient = true;
+			System.Console.WriteLine("Connected to " + host.gameName + " as a client");
 			Engine.Broadcast("OnConnectedToServer");
 			return NetworkConnectionError.NoError;
 		}
