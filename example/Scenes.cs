@@ -106,8 +106,6 @@ public static class Scenes
 		return item.gameObject;
 	}
 
-	static UITweener Window(string name) => Add<UITweener>(name);
-
 	static void Track(int level)
 	{
 		GameObject mainCamera = Make("MainCamera", null, 0, 150, -250);
@@ -154,11 +152,11 @@ public static class Scenes
 		Label("Label CountDown", null);
 		UISlider energyMeter = Add<UISlider>("EnergyMeter");
 		UITweener energyBar = Add<UITweener>("EnergyBarColor");
-		UITweener pauseWindow = Window("PauseWindow");
-		UITweener optionWindow = Window("OptionWindow");
-		UITweener finishWindow = Window("FinishWindow");
-		UITweener timeTrialWindow = Window("TimeTrialWindow");
-		UITweener thanksWindow = Window("ThanksWindow");
+		UITweener pauseWindow = Add<UITweener>("PauseWindow");
+		UITweener optionWindow = Add<UITweener>("OptionWindow");
+		UITweener finishWindow = Add<UITweener>("FinishWindow");
+		UITweener timeTrialWindow = Add<UITweener>("TimeTrialWindow");
+		UITweener thanksWindow = Add<UITweener>("ThanksWindow");
 		Label("ThanksText", thanksWindow.transform, "Thanks for playing!");
 		GameObject touchControls = Make("TouchControls");
 		string[] buttons = { "LeftButton", "RightButton", "LeftBrakeButton", "RightBrakeButton", "BoostButton" };

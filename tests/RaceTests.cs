@@ -129,7 +129,7 @@ public class RaceTests : GameTest
 
 		Vector3 before = Find("Player").transform.position;
 		Run("wait 1");
-		Assert.True(Vector3.Distance(before, Find("Player").transform.position) > 10, "the autopilot drives on");
+		Assert.True((before - Find("Player").transform.position).magnitude > 10, "the autopilot drives on");
 		Start();
 		Assert.False(Find("MenuTrack3Lock").activeSelf);
 	}

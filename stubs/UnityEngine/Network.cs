@@ -6,8 +6,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum MasterServerEvent { RegistrationSucceeded, HostListReceived }
-	public enum NetworkConnectionError { NoError }
+	public enum MasterServerEvent { RegistrationSucceeded }
 
 	public class HostData
 	{
@@ -23,19 +22,17 @@ namespace UnityEngine
 
 		public static bool HavePublicAddress() => false;
 
-		public static NetworkConnectionError InitializeServer(int connections, int listenPort, bool useNat)
+		public static void InitializeServer(int connections, int listenPort, bool useNat)
 		{
 			isServer = true;
 			Engine.Broadcast("OnServerInitialized");
-			return NetworkConnectionError.NoError;
 		}
 
-		public static NetworkConnectionError Connect(HostData host)
+		public static void Connect(HostData host)
 		{
 			isClient = true;
 			System.Console.WriteLine("Connected to " + host.gameName + " as a client");
 			Engine.Broadcast("OnConnectedToServer");
-			return NetworkConnectionError.NoError;
 		}
 	}
 

@@ -35,8 +35,6 @@ namespace UnityEngine
 			Engine.Activate(clone);
 			return clone;
 		}
-
-		public static implicit operator bool(Object obj) => obj != null;
 	}
 
 	public class GameObject : Object
@@ -99,7 +97,7 @@ namespace UnityEngine
 			bool received = false;
 			foreach (Component c in components.ToArray())
 			{
-				MethodInfo m = Engine.Method(c.GetType(), methodName);
+				MethodInfo m = c is MonoBehaviour ? Engine.Method(c.GetType(), methodName) : null;
 				if (m == null) continue;
 				received = true;
 				ParameterInfo[] ps = m.GetParameters();
@@ -134,7 +132,7 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		internal bool awoken;
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public AudioSource audio => gameObject.audio;
 		public Animation animation => gameObject.animation;
@@ -184,7 +182,6 @@ namespace UnityEngine
 		{
 			if (waiting is WaitForSeconds w) return Time.time >= w.until;
 			if (waiting is AsyncOperation a) return a.isDone;
-			if (waiting is Coroutine c) return c.done;
 			return true;
 		}
 

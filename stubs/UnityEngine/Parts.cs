@@ -8,7 +8,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1, pitch = 1;
-		public AudioClip clip, lastOneShot;
+		public AudioClip lastOneShot;
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
 		public void PlayOneShot(AudioClip clip) => lastOneShot = clip;
