@@ -13,6 +13,7 @@ public class CalculateOfPositionsWithColliders : MonoBehaviour {
 	
 	public static int positioning = 0;
 	public static float[] positionValues ;
+	private float[] sortedValues = new float[15];
 	private float tempDistanceFromStart;
 	private float distanceFromStart;
 	private int i ;
@@ -102,11 +103,13 @@ public class CalculateOfPositionsWithColliders : MonoBehaviour {
 	// sort values of racers positions from closest to the waypoints to the furthest (first = closes to first waypoint (finish torus) )
 	private void CalculatePosition(){
 		tempDistanceFromStart = distanceFromStart;
-		// This sorts in descending order, so index 0 is the leader and the rank is index + 1. On
-		// equal scores the loop keeps the last match.
-		QuickSort (positionValues, 0, 14);
+		// A copy is sorted, so every racer keeps its own slot. This sorts in descending order, so
+		// index 0 is the leader and the rank is index + 1. On equal scores the loop keeps the last
+		// match.
+		positionValues.CopyTo(sortedValues, 0);
+		QuickSort (sortedValues, 0, 14);
 		for (i = 0 ; i < lengthOfPositionArray; i++) {
-			if(positionValues[i] == tempDistanceFromStart){
+			if(sortedValues[i] == tempDistanceFromStart){
 				positioning = (i+1);
 			}
 		

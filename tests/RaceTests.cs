@@ -152,14 +152,19 @@ public class RaceTests : GameTest
 	public void RankingPutsTheRacerFurtherRoundFirstAndBackwardsShowsWrongWay()
 	{
 		Race(2);
-		ToGo();
-		Pass("Player", 0, 1, 2, 3);
-		Assert.Equal(4, CalculateOfPositionsWithColliders.targetwaypoint);
-		Run("wait 0.5");
-		Assert.Equal("01", Text("LabelPosition"));
+		Run("send Opponent1 SwitchWaypoint 4", "send Opponent2 SwitchWaypoint 3");
+		Pass("Player", 0, 1);
+		Assert.Equal(2, CalculateOfPositionsWithColliders.targetwaypoint);
+		Run("wait 4.9");
+		Assert.Equal("03", Text("LabelPosition"));
 		Pass("Player", 2);
+		Run("wait 0.4");
+		Assert.Equal("03", Text("LabelPosition"));
+		Pass("Player", 1);
 		Assert.True(Find("WrongWay").activeSelf);
-		Pass("Player", 3, 4);
+		Pass("Player", 2, 3, 4, 5);
 		Assert.False(Find("WrongWay").activeSelf);
+		Run("wait 0.4");
+		Assert.Equal("01", Text("LabelPosition"));
 	}
 }
