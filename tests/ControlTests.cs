@@ -87,9 +87,8 @@ public class ControlTests : GameTest
 	public void TurboArrowWidensTheView()
 	{
 		Race(2);
-		Run("wait 6", "move Player " + string.Join(" ", 0, 1.5, 0), "wait 0.1");
-		Vector3 arrow = Find("TurboArrow").transform.position;
-		Find("Player").transform.position = arrow + new Vector3(0, 1.5f, 0);
+		Run("wait 6");
+		Find("Player").transform.position = Find("TurboArrow").transform.position + new Vector3(0, 1.5f, 0);
 		Run("wait 0.1");
 		Assert.Equal(85f, Get<ControlsOfShip>("Player").viewZoom);
 	}

@@ -23,7 +23,6 @@ public class OpponentTests : GameTest
 		float speed = opponent.speedSet;
 		Run("wait 0.5");
 		Assert.Equal(speed - 3, opponent.speedSet, 3);
-		Run("move Opponent2 " + string.Join(" ", 0, 0, 0), "wait 0.05");
 		Find("Opponent2").transform.position = Find("TurboArrow").transform.position;
 		Run("wait 0.05");
 		Assert.Equal(60f, opponent.speedSet);
