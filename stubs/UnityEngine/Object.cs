@@ -26,12 +26,15 @@ namespace UnityEngine
 			go.transform.root.gameObject.keep = true;
 		}
 
-		// Clones the object with its components and children; the clone is active and awake.
+		// Clones the object with its components; the clone is active and awake.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject clone = ((GameObject)original).Clone(null);
+			GameObject source = (GameObject)original;
+			GameObject clone = new GameObject(source.name + "(Clone)") { tag = source.tag, layer = source.layer };
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
+			foreach (Component c in source.components)
+				if (!(c is Transform)) clone.components.Add(c.Copy(clone));
 			Engine.Activate(clone);
 			return clone;
 		}
@@ -103,27 +106,10 @@ namespace UnityEngine
 				ParameterInfo[] ps = m.GetParameters();
 				object[] args = ps.Length == 0 ? null : new[] { value is string s && ps[0].ParameterType != typeof(string)
 					? Convert.ChangeType(s, ps[0].ParameterType, CultureInfo.InvariantCulture) : value };
-				object result = m.Invoke(c, args);
-				if (result is IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
+				Engine.Call(c, m, args);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		internal GameObject Clone(Transform parent)
-		{
-			GameObject clone = new GameObject(parent == null ? name + "(Clone)" : name, parent) { tag = tag, layer = layer };
-			clone.transform.localPosition = transform.localPosition;
-			clone.transform.localRotation = transform.localRotation;
-			foreach (Component c in components)
-			{
-				if (c is Transform) continue;
-				Component copy = c.Copy();
-				copy.gameObject = clone;
-				clone.components.Add(copy);
-			}
-			foreach (Transform child in transform.children.ToArray()) child.gameObject.Clone(clone.transform);
-			return clone;
 		}
 	}
 
@@ -142,7 +128,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
-		internal Component Copy() { Component c = (Component)MemberwiseClone(); c.awoken = false; return c; }
+		internal Component Copy(GameObject owner) { Component c = (Component)MemberwiseClone(); c.gameObject = owner; c.awoken = false; return c; }
 	}
 
 	public class Behaviour : Component

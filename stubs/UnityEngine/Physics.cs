@@ -122,6 +122,8 @@ namespace UnityEngine
 			b.gameObject.SendMessage(message, a, SendMessageOptions.DontRequireReceiver);
 		}
 
+		static float Axis(Vector3 v, int axis) => axis == 0 ? v.x : axis == 1 ? v.y : v.z;
+
 		// The nearest box on the mask that the ray enters within maxDistance; a box holding the
 		// origin is passed over.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -138,10 +140,7 @@ namespace UnityEngine
 				bool miss = false;
 				for (int axis = 0; axis < 3 && !miss; axis++)
 				{
-					float o = axis == 0 ? origin.x : axis == 1 ? origin.y : origin.z;
-					float v = axis == 0 ? d.x : axis == 1 ? d.y : d.z;
-					float lo = axis == 0 ? min.x : axis == 1 ? min.y : min.z;
-					float hi = axis == 0 ? max.x : axis == 1 ? max.y : max.z;
+					float o = Axis(origin, axis), v = Axis(d, axis), lo = Axis(min, axis), hi = Axis(max, axis);
 					if (System.Math.Abs(v) < 1e-6f) { miss = o < lo || o > hi; continue; }
 					float t1 = (lo - o) / v, t2 = (hi - o) / v;
 					if (t1 > t2) (t1, t2) = (t2, t1);
