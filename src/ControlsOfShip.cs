@@ -429,12 +429,11 @@ public class ControlsOfShip : MonoBehaviour {
 				thisRigidbody.AddRelativeForce (-Vector3.forward * speed);
 			}			
 			if (Input.GetKey ("left")) {
-				// VelocityChange ignores mass and pushes in proportion to the current speed on
-				// every physics step.
-				thisRigidbody.AddRelativeForce (Vector3.left * (lateralForce * lateralForceMultiplier) ,ForceMode.VelocityChange);
+				// The side push is a force in proportion to the current speed, as with the touch buttons.
+				thisRigidbody.AddRelativeForce (Vector3.left * (lateralForce * lateralForceMultiplier) ,ForceMode.Force);
 			}
 			if (Input.GetKey ("right")) {
-				thisRigidbody.AddRelativeForce (Vector3.right * ((lateralForce) * lateralForceMultiplier), ForceMode.VelocityChange);
+				thisRigidbody.AddRelativeForce (Vector3.right * ((lateralForce) * lateralForceMultiplier), ForceMode.Force);
 			}
 			}
 		}

@@ -46,6 +46,7 @@ public class ControlTests : GameTest
 		Run("wait 6", "key up", "wait 1", "key left", "wait 0.5", "unkey left");
 		Assert.InRange(Heading(), 48f, 52f);
 		Assert.True(Find("Player").rigidbody.velocity.z > 0, "pushed to the left of the ship");
+		Assert.True(Find("Player").rigidbody.velocity.magnitude < 100, "a racer's speed after the side push");
 		Assert.InRange(Find("Player").audio.pitch, 0.5f, 3f);
 
 		Run("key z", "wait 0.1");
