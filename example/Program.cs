@@ -70,7 +70,10 @@ public static class Commands
 				for (int i = Mathf.RoundToInt(Number(w[1]) * 60); i > 0; i--) Engine.Frame(1 / 60f);
 				break;
 			case "show":
-				return target == null ? Show() : target.name + " " + target.transform.position + (target.activeInHierarchy ? " active" : " inactive") + "\n";
+				return target == null ? Show() : target.name + " " + target.transform.position + " rotation " + target.transform.eulerAngles
+					+ (target.animation?.playing is string clip ? " playing " + clip : "")
+					+ (target.renderer is Renderer shown && !shown.enabled ? " hidden" : "")
+					+ (target.activeInHierarchy ? " active" : " inactive") + "\n";
 			default:
 				return "unknown command " + w[0] + "\n";
 		}

@@ -70,6 +70,8 @@ public static class Scenes
 			Set(menu, "menuShip" + i, Item("MenuShip" + i));
 		}
 		for (int i = 1; i <= 17; i++) Set(menu, "menuTrack" + i, Item("MenuTrack" + i));
+		// Track 1 is open from the first run: nothing but a win on the track before unlocks a track.
+		menu.menuTrack1.GetComponent<UnlockItem>().lockCover.SetActive(false);
 
 		LevelLoader loader = Add<LevelLoader>("Go");
 		loader.goButton = loader.gameObject;

@@ -15,6 +15,8 @@ public class MenuTests : GameTest
 		Assert.Contains("Ship6Price: 12000", shown);
 		Assert.False(Find("RateButton").activeSelf);
 		Assert.True(Find("MenuShip1Lock").activeSelf);
+		Assert.False(Find("MenuTrack1Lock").activeSelf);
+		Assert.True(Find("MenuTrack2Lock").activeSelf);
 		Assert.Equal(DateTime.Now.Day % 2 == 0 ? 1 : 0, PlayerPrefs.GetInt("Advert"));
 	}
 
@@ -143,5 +145,6 @@ public class MenuTests : GameTest
 		Start();
 		Run("wait 1");
 		Assert.InRange(Find("RotatingShip").transform.eulerAngles.y, 19f, 21f);
+		Assert.Matches(@"^RotatingShip \(0\.00, 0\.00, 0\.00\) rotation \(0\.00, 2\d\.\d\d, 0\.00\) active\n$", Run("show RotatingShip"));
 	}
 }

@@ -35,6 +35,6 @@ public class OpponentTests : GameTest
 		Run("wait 0.1");
 		Assert.True(Find("Opponent3").renderer.enabled);
 		Run("move Opponent3 0 1.5 -600", "wait 0.1");
-		Assert.False(Find("Opponent3").renderer.enabled);
+		Assert.EndsWith(" hidden active\n", Run("show Opponent3"));
 	}
 }

@@ -57,7 +57,7 @@ public class RaceTests : GameTest
 		ControlsOfShip.Energy = 0.5f;
 		Run("move Opponent1 " + At(Find("Player").transform.position), "wait 0.05");
 		Assert.Equal(0.42f, ControlsOfShip.Energy, 3);
-		Assert.True(Find("GUICamera").animation.isPlaying);
+		Assert.Contains(" playing default active", Run("show GUICamera"));
 		Assert.Equal("Hit", Find("Player").audio.lastOneShot.name);
 	}
 
@@ -75,9 +75,10 @@ public class RaceTests : GameTest
 		Run("move Player -12 1.5 -100", "send Player JumpAnimations 1");
 		Assert.True(ShipTilt.playJump);
 		Run("wait 0.05");
-		Assert.True(Find("PlayerModel").animation.IsPlaying("Jump"));
+		Assert.Contains(" playing Jump active", Run("show PlayerModel"));
 		Run("send Player JumpAnimations 2", "wait 0.5");
 		Assert.True(ShipTilt.playAfterJump && !ShipTilt.playJump);
+		Assert.Contains(" playing AfterJump active", Run("show PlayerModel"));
 		Assert.False(hover.touchDown);
 		Run("wait 0.3");
 		Assert.True(hover.touchDown);

@@ -17,9 +17,8 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		string playing;
-		public bool isPlaying => playing != null;
-		public bool IsPlaying(string name) => playing == name;
+		// The clip last played, "default" for a bare Play(); the start shows it.
+		public string playing { get; private set; }
 		public bool Play() { playing = "default"; return true; }
 		public bool Play(string animation) { playing = animation; return true; }
 	}
