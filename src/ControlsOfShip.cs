@@ -87,6 +87,7 @@ public class ControlsOfShip : MonoBehaviour {
 	private bool boostReady = true;
 
 	private bool onBoostArrow = false;
+	private int arrowBoosts;
 	private bool fireOn = true;
 
 	// position values for rockets
@@ -210,7 +211,7 @@ public class ControlsOfShip : MonoBehaviour {
 		}
 
 		if (onBoostArrow) {
-			speed += 10f;
+			speed = normalSpeed + 10f;
 		}
 		// onBoost and onControls for AI aviability
 		if (onBoost && onControls) {
@@ -222,8 +223,8 @@ public class ControlsOfShip : MonoBehaviour {
 				checkEnergy ();
 				}
 		} 
-		// This runs unless both boosts are active, and speed keeps maxSpeed only in that case.
-		if (!onBoost || !onBoostArrow) {
+		// With neither boost active the speed returns to normal.
+		if (!onBoost && !onBoostArrow) {
 			speed = normalSpeed;
 				
 		}
@@ -280,6 +281,7 @@ public class ControlsOfShip : MonoBehaviour {
 
 	IEnumerator boostForArrow() {
 		onBoostArrow = true;
+		arrowBoosts++;
 			if (!Asource.isPlaying) {
 				Asource.PlayOneShot (burst);
 			}
@@ -293,7 +295,10 @@ public class ControlsOfShip : MonoBehaviour {
 				zoomVel = 2f;	
 			}
 			yield return new WaitForSeconds (boostTime);
-			onBoostArrow = false;
+			// Only the last arrow's boost ends it.
+			if (--arrowBoosts == 0) {
+				onBoostArrow = false;
+			}
 			viewZoom = normalViewZoom;
 			zoomVel = normalZoomVel;
 	}
@@ -369,7 +374,7 @@ public class ControlsOfShip : MonoBehaviour {
 		// The lock applies only while the race runs.
 		if (Energy < 0.20f && gameStart && !raceEnded) {
 			boostDeactivated = true;
-			barColor.Toggle();
+			barColor.Play(false);
 		}
 	}
 

@@ -33,7 +33,7 @@ public class LevelLoader : MonoBehaviour
             // progress runs from 0 to 1. It is scaled to a percent for the log and then back to
             // 0..1 for the slider.
             loadBar.sliderValue = prog / 100;
-            yield return async;
+            yield return 0;
         }
     }
 }

@@ -10,7 +10,14 @@ public class LinkWeb : MonoBehaviour
         // The store page opens on press only, not on release.
         if (isPressed)
         {
-            Application.OpenURL(playStoreLink);
+            if (Application.platform == RuntimePlatform.IPhonePlayer)
+            {
+                Application.OpenURL(iTunesStoreLink);
+            }
+            else
+            {
+                Application.OpenURL(playStoreLink);
+            }
         }
     }
 }

@@ -16,6 +16,7 @@ public class OpponentBehaviourWithColliderWaypoints : MonoBehaviour
     public float maxBoostSet;
 	public float speedSet;
 	public bool onBoost;
+	private int boosts;
 	
 	private float lateralForceMultiplier = 1.2f;
     private float boostTime = 2f;
@@ -134,13 +135,25 @@ public class OpponentBehaviourWithColliderWaypoints : MonoBehaviour
 		}
 
 		speedSet = speed;
+
+		// A hidden opponent shows again once it is back in the main camera's view.
+		if (!renderer.enabled)
+		{
+			Vector3 view = Camera.main.WorldToViewportPoint(thisTransform.position);
+			renderer.enabled = view.z > 0 && view.x >= 0 && view.x <= 1 && view.y >= 0 && view.y <= 1;
+		}
 	}
 	
 	IEnumerator boost() 
 	{
 		onBoost = true;
+		boosts++;
 		yield return new WaitForSeconds (boostTime);
-		onBoost = false;
+		// Only the last arrow's boost ends it.
+		if (--boosts == 0)
+		{
+			onBoost = false;
+		}
 	}
 	
 	void OnTriggerEnter (Collider other)
@@ -188,8 +201,8 @@ public class OpponentBehaviourWithColliderWaypoints : MonoBehaviour
 
     void OnBecameInvisible()
     {
-        // The renderer is switched off once no camera sees the opponent, and nothing here switches
-        // it back on.
+        // The renderer is switched off once no camera sees the opponent. Update switches it back on
+        // when the opponent is in view again.
         renderer.enabled = false;
     }
 

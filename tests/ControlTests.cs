@@ -85,13 +85,22 @@ public class ControlTests : GameTest
 	}
 
 	[Fact]
-	public void TurboArrowWidensTheView()
+	public void TurboArrowAndBoostRaiseTheSpeedAndWidenTheView()
 	{
 		Race(2);
-		Run("wait 6");
+		Run("wait 6", "key up", "wait 4");
 		Find("Player").transform.position = Find("TurboArrow").transform.position + new Vector3(0, 1.5f, 0);
 		Run("wait 0.1");
 		Assert.Equal(85f, Get<ControlsOfShip>("Player").viewZoom);
+		Run("wait 1.8");
+		Assert.InRange(Find("Player").rigidbody.velocity.x, 52f, 60f);
+
+		Run("wait 2");
+		Assert.True(Find("Player").rigidbody.velocity.x < 52, "back to the normal speed");
+		ControlsOfShip.boostDeactivated = false;
+		ControlsOfShip.Energy = 1;
+		Run("key space", "wait 1.9");
+		Assert.InRange(Find("Player").rigidbody.velocity.x, 52f, 60f);
 	}
 
 	[Fact]

@@ -29,12 +29,14 @@ public class OpponentTests : GameTest
 	}
 
 	[Fact]
-	public void OpponentOutOfTheCameraViewIsHidden()
+	public void OpponentOutOfTheCameraViewIsHiddenUntilBackInView()
 	{
 		Race(2);
 		Run("wait 0.1");
 		Assert.True(Find("Opponent3").renderer.enabled);
 		Run("move Opponent3 0 1.5 -600", "wait 0.1");
 		Assert.EndsWith(" hidden active\n", Run("show Opponent3"));
+		Run("move Opponent3 0 1.5 0", "wait 0.1");
+		Assert.DoesNotContain(" hidden", Run("show Opponent3"));
 	}
 }

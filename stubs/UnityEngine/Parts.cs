@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's audio, animation, renderer and camera parts: they keep their
 // state and play or draw nothing. A renderer counts as seen while it is within the main camera's
-// far plane and fieldOfView degrees of its forward. Not Unity's code.
+// view: in front of it, within its far plane and on its screen, taken as square. Not Unity's code.
 namespace UnityEngine
 {
 	public class AudioClip : Object { }
@@ -31,8 +31,16 @@ namespace UnityEngine
 
 		internal bool Sees(Vector3 point)
 		{
-			Vector3 to = point - transform.position;
-			return to.magnitude <= farClipPlane && Vector3.Dot(to.normalized, transform.forward) >= System.Math.Cos(fieldOfView * Mathf.Deg2Rad);
+			Vector3 view = WorldToViewportPoint(point);
+			return view.z > 0 && view.z <= farClipPlane && view.x >= 0 && view.x <= 1 && view.y >= 0 && view.y <= 1;
+		}
+
+		// x and y run from 0 to 1 across the screen, z is the depth in front of the camera.
+		public Vector3 WorldToViewportPoint(Vector3 position)
+		{
+			Vector3 local = transform.InverseTransformPoint(position);
+			float height = 2 * local.z * (float)System.Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+			return new Vector3(0.5f + local.x / height, 0.5f + local.y / height, local.z);
 		}
 	}
 
