@@ -63,7 +63,7 @@ public class GUIdataOnScreen : MonoBehaviour {
 		// Find and call reference of textcountdown
 		temp = GameObject.Find ("Label CountDown");
 		if (temp != null) {
-			guiTextCountDown = temp.GetComponent(typeof(UILabel)) as UILabel;
+			guiTextCountDown = temp.GetComponent<UILabel>();
 		} else {
 			Debug.Log ("Missing Countdown Text!");
 		}

@@ -75,9 +75,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
-
-		public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
+		public T GetComponent<T>() where T : Component => (T)components.Find(c => c is T);
 
 		public void SetActive(bool value)
 		{
@@ -125,7 +123,6 @@ namespace UnityEngine
 		public Renderer renderer => gameObject.renderer;
 		public Collider collider => gameObject.collider;
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
 		internal Component Copy(GameObject owner) { Component c = (Component)MemberwiseClone(); c.gameObject = owner; c.awoken = false; return c; }
