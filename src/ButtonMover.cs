@@ -21,7 +21,7 @@ public class ButtonMover : MonoBehaviour
         posY = PlayerPrefs.GetFloat(this.btnName + "Y");
         // A saved X of exactly 0 counts as unsaved, so a button stored at x = 0 keeps its scene
         // position.
-        if ((posX != 0f))
+        if (posX != 0f)
         {
             thisTransf.localPosition = new Vector3(posX, posY, 0f);
         }
@@ -39,7 +39,7 @@ public class ButtonMover : MonoBehaviour
 
     private void OnPress(bool isPressed)
     {
-        if ((isPressed && (otherPos != null)))
+        if (isPressed && otherPos != null)
         {
             otherPos.SendMessage("OtherSet", true, SendMessageOptions.DontRequireReceiver);
         }
@@ -48,7 +48,7 @@ public class ButtonMover : MonoBehaviour
             this.pos = thisTransf.localPosition;
             PlayerPrefs.SetFloat(this.btnName + "X", pos.x);
             PlayerPrefs.SetFloat(this.btnName + "Y", pos.y);
-            if ((otherPos != null))
+            if (otherPos != null)
             {
                 // Stop mirroring before SetPos so the partner saves its final mirrored position.
                 otherPos.SendMessage("OtherSet", false, SendMessageOptions.DontRequireReceiver);
