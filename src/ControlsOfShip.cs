@@ -405,7 +405,7 @@ public class ControlsOfShip : MonoBehaviour {
 			}
 			// axis controls
 		if (mobile && accelerometerControls) {			
-			turn = Input.acceleration.x * ((AndroidTurnSpeed) * accelerometerMultiplier) * Time.deltaTime;
+			turn = Input.acceleration.x * (AndroidTurnSpeed * accelerometerMultiplier) * Time.deltaTime;
 			// Mathf.Sign returns 1 for 0, so a flat device counts as tilted right.
 			if(Mathf.Sign(Input.acceleration.x) == 1){
 				rightAccel = true;
@@ -438,7 +438,7 @@ public class ControlsOfShip : MonoBehaviour {
 				thisRigidbody.AddRelativeForce (Vector3.left * (lateralForce * lateralForceMultiplier) ,ForceMode.Force);
 			}
 			if (Input.GetKey ("right")) {
-				thisRigidbody.AddRelativeForce (Vector3.right * ((lateralForce) * lateralForceMultiplier), ForceMode.Force);
+				thisRigidbody.AddRelativeForce (Vector3.right * (lateralForce * lateralForceMultiplier), ForceMode.Force);
 			}
 			}
 		}
@@ -458,25 +458,25 @@ public class ControlsOfShip : MonoBehaviour {
 		// engine sound calculations
 		pitch = lateralForce / audioClipSpeed;
 		// At 50 the pitch is 2. It is held within 0.5..3.
-		audio. pitch = Mathf.Clamp (pitch, 0.5f, 3f);	
+		audio.pitch = Mathf.Clamp (pitch, 0.5f, 3f);	
 	}
 
 	//  controls with mobile touchscreen buttons
 	void TouchControls() {
 		if (mobile) {
 			if (leftPressed) {
-				turn = (-AndroidTurnSpeed) * Time.deltaTime;
+				turn = -AndroidTurnSpeed * Time.deltaTime;
 			}
 			if (leftBrakePressed) {
 				// Brake buttons turn 20 degrees per second harder. Later checks win, so right
 				// beats left.
-				turn = ((-AndroidTurnSpeed) - 20) * Time.deltaTime;
+				turn = (-AndroidTurnSpeed - 20) * Time.deltaTime;
 			}
 			if (rightPressed) {
-				turn = (AndroidTurnSpeed ) * Time.deltaTime;
+				turn = AndroidTurnSpeed * Time.deltaTime;
 			}
 			if (rightBrakePressed) {
-				turn = ((AndroidTurnSpeed) + 20)* Time.deltaTime;
+				turn = (AndroidTurnSpeed + 20) * Time.deltaTime;
 			}
 			if (!leftPressed && !rightPressed && !leftBrakePressed && !rightBrakePressed) {
 				turn = 0;
