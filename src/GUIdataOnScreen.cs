@@ -173,12 +173,12 @@ public class GUIdataOnScreen : MonoBehaviour {
 			}
 		}
 		guiFastLap.text = string.Format("{0:00}'{1:00}''{2:00}",fastLapMin,fastLapSec,fastLapFraction);
-		cronofastestLap ();
+		restartCrono ();
 	}	
 	
 
 	// Avoid bugging crono
-	void cronofastestLap () {
+	void restartCrono () {
 		startTime = Time.time;
 
 	}
