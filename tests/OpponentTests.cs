@@ -10,7 +10,7 @@ public class OpponentTests : GameTest
 		Run("wait 12");
 		OpponentBehaviourWithColliderWaypoints opponent = Get<OpponentBehaviourWithColliderWaypoints>("Opponent1");
 		Assert.True(opponent.targetwaypoint > 3 || opponent.lap > 1, "target " + opponent.targetwaypoint);
-		Assert.True(opponent.distanceFromStart > 16);
+		Assert.True(opponent.distanceFromStart > Scenes.waypointCount);
 		Assert.NotEqual(0f, Find("Opponent1Model").transform.localEulerAngles.z);
 	}
 
