@@ -158,7 +158,7 @@ public class OpponentBehaviourWithColliderWaypoints : MonoBehaviour
 	
 	void OnTriggerEnter (Collider other)
 	{
-		if (other.collider.tag == "turboArrow") 
+		if (other.tag == "turboArrow") 
 		{
 			StartCoroutine(boost ());
 		}

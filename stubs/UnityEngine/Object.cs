@@ -121,7 +121,6 @@ namespace UnityEngine
 		public AudioSource audio => gameObject.audio;
 		public Animation animation => gameObject.animation;
 		public Renderer renderer => gameObject.renderer;
-		public Collider collider => gameObject.collider;
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 		public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
